@@ -1,0 +1,63 @@
+using UnityEngine;
+
+
+public class Arqueiro : MonoBehaviour
+{
+
+    // Use this for initialization
+    private static int contador = 0;
+    private Animator meuAnimator;
+    public GameObject animacao;
+    bool perdeu;
+    public Arqueiro()
+    { }
+
+    void Start()
+    {
+        meuAnimator = animacao.GetComponent<Animator>();
+
+        if (perdeu == false)
+        {
+            Invoke("perdeufeio", 7.0f);
+        }
+    }
+
+    /// <summary>
+    /// Counts taps in the shared static counter; it is never reset here, so a retry keeps earlier
+    /// taps.
+    /// </summary>
+    public void confereOrdem(int vai)
+    {
+        contador = contador + 1;
+        Debug.Log(contador);
+        Debug.Log(perdeu);
+
+        if (contador == 25)
+        {
+            meuAnimator.SetTrigger("goFlash");
+            // The eight-second delay lets the goFlash animation finish before moving on.
+            Invoke("vitoria", 8.0f);
+            perdeu = true;
+            Debug.Log(perdeu);
+        }
+
+
+
+    }
+
+    void vitoria()
+    {
+        GameQuizManager.instance.GoSuccess();
+    }
+
+    /// <summary>
+    /// Fails only if 25 taps were not reached within the 7 seconds from Start.
+    /// </summary>
+    void perdeufeio()
+    {
+        if (contador < 25)
+        {
+            GameQuizManager.instance.GoFail();
+        }
+    }
+}
