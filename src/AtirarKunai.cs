@@ -38,13 +38,14 @@ public class AtirarKunai : MonoBehaviour
         {
             x = x + Time.deltaTime * sliderSpeed;
 
-            // Hitting either ±100 limit ends the round; speed is set to zero so the angle freezes
-            // at the limit.
+            // Hitting either ±100 limit ends the round; speed is set to zero and Update stops, so
+            // the angle freezes at the limit and the fail is scheduled once.
             if (x >= 100)
             {
                 seila = false;
                 sliderSpeed = 0;
                 Invoke("derrota", 0.5f);
+                enabled = false;
             }
         }
         else
@@ -57,6 +58,7 @@ public class AtirarKunai : MonoBehaviour
                 seila = false;
                 sliderSpeed = 0;
                 Invoke("derrota", 0.5f);
+                enabled = false;
             }
         }
 

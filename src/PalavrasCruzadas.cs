@@ -106,11 +106,11 @@ public class PalavrasCruzadas : MonoBehaviour
 
         if (numLetrasHorizontal % 2 == 0)
         {
-            posInicialX += size.x/2;
+            posInicialX -= size.x/2;
         }
         if (numLetrasVertical % 2 == 0)
         {
-            posInicialX += size.y/2;
+            posInicialY -= size.y/2;
         }
 
         for (int i = 0; i < numLetrasHorizontal; i++)

@@ -41,8 +41,8 @@ public class flash : MonoBehaviour
             Invoke("vitoria", 8.0f);
             perdeu = false;
             Debug.Log(perdeu);
-            // Deactivating the object also stops the pending perdeufeio call, and Invoke calls on
-            // an inactive object are cancelled too, so vitoria may never run.
+            // Deactivating the object hides it; its pending Invoke calls still run, so vitoria
+            // comes and perdeufeio finds 25 taps.
             gameObject.SetActive(false);
         }
 
