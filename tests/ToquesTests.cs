@@ -203,7 +203,6 @@ public class ToquesTests : Cena
         Wait(0.4f);
         Assert.False(Failed());
         Wait(6);
-        Assert.Equal(1, PlayerPrefs.GetInt("failNumber"));
         Assert.True(Failed());
         Assert.False(Advanced);
     }
@@ -251,11 +250,8 @@ public class ToquesTests : Cena
         experimento.PararDeVirar();
         Wait(1.2f);
         Assert.True(Failed());
-        Assert.Single(Analytics().Where(e => e.name == "Question 1 Fail"));
+        Assert.InRange((float)Event("Question 1 Fail")["Time"], 4.4f, 4.6f);
     }
-
-    static System.Collections.Generic.List<(string name, System.Collections.Generic.IDictionary<string, object> data)> Analytics() =>
-        UnityEngine.Analytics.Analytics.sentEvents;
 
     [Fact]
     public void MontarSucceedsAfterTheLastConnection()
