@@ -14,6 +14,7 @@ public class Arqueiro : MonoBehaviour
 
     void Start()
     {
+        contador = 0;
         meuAnimator = animacao.GetComponent<Animator>();
 
         if (perdeu == false)
@@ -23,8 +24,7 @@ public class Arqueiro : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts taps in the shared static counter; it is never reset here, so a retry keeps earlier
-    /// taps.
+    /// Counts taps in the shared static counter, which Start sets back to zero for each round.
     /// </summary>
     public void confereOrdem(int vai)
     {

@@ -15,8 +15,8 @@ public class GameQuizManager : MonoBehaviour {
     public int failNumber;
 
     /// <summary>
-    /// Keeps one manager across scene loads; duplicates destroy themselves, including when the Fail
-    /// scene returns.
+    /// Keeps one manager and its board across scene loads; duplicates destroy themselves, including
+    /// when the Fail scene returns, and leave their board to the scene.
     /// </summary>
     void Awake()
     {
@@ -27,6 +27,7 @@ public class GameQuizManager : MonoBehaviour {
         else if (instance != this)
         {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         // The question board must survive the Fail scene too, since question progress lives in its

@@ -7,10 +7,14 @@ using UnityEngine;
 public class InterativaEsferas : MonoBehaviour
 {
     /// <summary>
-    /// Static, so it persists across scenes and reloads and is never reset here; a replay starts
-    /// from the previous count.
+    /// Static, so it persists across scenes and reloads; each sphere's Start sets it back to zero, so
+    /// a replay starts from none.
     /// </summary>
     private static int contador = 0;
+    void Start()
+    {
+        contador = 0;
+    }
     public void Contaedeleta()
     {
         contador += 1;

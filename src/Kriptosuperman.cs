@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Timed puzzle: a loss is scheduled at 6 seconds, and the first tap schedules a win 3 seconds
-/// later, so only a tap before about 3 seconds wins first.
+/// Timed puzzle: a loss is scheduled at 6 seconds, and the first tap cancels it and schedules a win
+/// 3 seconds later.
 /// </summary>
 public class Kriptosuperman : MonoBehaviour
 {
@@ -10,13 +10,13 @@ public class Kriptosuperman : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        contagem = 0;
         Invoke("tempoderrota", 6f);
         Invoke("morreu", 5.5f);
     }
 
     /// <summary>
-    /// Static and never reset, so after the first tap in a session later instances never schedule a
-    /// win.
+    /// Static; Start sets it back to zero, so each round's first tap schedules the win.
     /// </summary>
     private static int contagem = 0;
 
@@ -26,6 +26,7 @@ public class Kriptosuperman : MonoBehaviour
         
         if(contagem == 1)
         {
+            CancelInvoke("tempoderrota");
             Invoke("tempovitoria", 3f);
         }
     }

@@ -13,6 +13,7 @@ public class gokucell : MonoBehaviour
 
     void Start()
     {
+        contador = 0;
         meuAnimator = animacao.GetComponent<Animator>();
 
         // perdeu is false at Start, so the 7-second timeout is always scheduled.
@@ -50,7 +51,7 @@ public class gokucell : MonoBehaviour
 
     void perdeufeio()
     {
-        // Resets the shared counter only on a loss, so a later attempt starts from zero.
+        // Resets the shared counter on a loss too, so a later attempt starts from zero.
         if (contador < 25)
         {
             meuAnimator.SetTrigger("perdeu");

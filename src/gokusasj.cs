@@ -13,6 +13,7 @@ public class gokusasj : MonoBehaviour
 
     void Start()
     {
+        contador = 0;
         meuAnimator = animacao.GetComponent<Animator>();
 
         if (perdeu == false)

@@ -134,8 +134,10 @@ namespace UnityEngine
         {
             var method = UnityHost.Find(this, methodName);
             if (method == null) Debug.LogError($"Invoke: {GetType().Name} has no method {methodName} to call.");
-            else UnityHost.Schedule(this, time, () => UnityHost.Call(this, method, null));
+            else UnityHost.Schedule(this, time, () => UnityHost.Call(this, method, null), methodName);
         }
+
+        public void CancelInvoke(string methodName) => UnityHost.Cancel(this, methodName);
 
         public void StartCoroutine(IEnumerator routine) => UnityHost.Resume(this, routine);
     }
@@ -195,6 +197,7 @@ namespace UnityEngine
             public double due;
             public int frame;
             public Action run;
+            public string method;
             public IEnumerator routine;
         }
 
@@ -265,8 +268,10 @@ namespace UnityEngine
             foreach (var child in o.transform.children.ToList()) Awaken(child.gameObject);
         }
 
-        internal static void Schedule(MonoBehaviour owner, float delay, Action run) =>
-            timers.Add(new Timer { owner = owner, due = time + delay, frame = frameCount + 1, run = run });
+        internal static void Schedule(MonoBehaviour owner, float delay, Action run, string method = null) =>
+            timers.Add(new Timer { owner = owner, due = time + delay, frame = frameCount + 1, run = run, method = method });
+
+        internal static void Cancel(MonoBehaviour owner, string method) => timers.RemoveAll(t => t.owner == owner && t.method == method);
 
         internal static void Resume(MonoBehaviour owner, IEnumerator routine)
         {

@@ -40,11 +40,15 @@ public class QuizTests : Cena
         // The quiz scene again: its manager destroys itself and the first one stays.
         var second = new GameObject("GameQuizManager");
         second.SetActive(false);
-        second.AddComponent<GameQuizManager>().questionBoard = new GameObject("Board");
+        var secondBoard = second.AddComponent<GameQuizManager>().questionBoard = new GameObject("Board");
         second.SetActive(true);
         UnityHost.Frame(0.1f);
         Assert.True(second == null);
         Assert.Same(quiz, GameQuizManager.instance);
+        // Its board stays in its scene and goes with it.
+        SceneManager.LoadScene("Fail");
+        UnityHost.Frame(0.1f);
+        Assert.True(secondBoard == null && board != null);
     }
 
     [Fact]

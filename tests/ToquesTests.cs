@@ -36,6 +36,13 @@ public class ToquesTests : Cena
         Assert.True(Advanced);
         Wait(8);
         Assert.False(Failed());
+
+        // Played again in a new scene, the count starts from zero.
+        UnityHost.Clear();
+        (jogo, _) = Toques(script);
+        for (var i = 0; i < 25; i++) jogo.SendMessage("confereOrdem", i);
+        Wait(atraso + 0.1f);
+        Assert.True(Advanced);
     }
 
     [Theory]
@@ -65,6 +72,14 @@ public class ToquesTests : Cena
         Assert.All(esferas.Take(6), e => Assert.False(e.gameObject.activeSelf));
         esferas[6].Contaedeleta();
         Assert.True(Advanced);
+
+        // Played again in a new scene, the count starts from zero.
+        UnityHost.Clear();
+        pergunta = Quiz();
+        esferas = Enumerable.Range(1, 7).Select(i => Add<InterativaEsferas>(Child(pergunta, "Esfera " + i))).ToArray();
+        Play();
+        foreach (var esfera in esferas) esfera.Contaedeleta();
+        Assert.True(Advanced);
     }
 
     [Fact]
@@ -76,6 +91,16 @@ public class ToquesTests : Cena
         Wait(2.9f);
         Assert.False(Advanced);
         Wait(0.2f);
+        Assert.True(Advanced);
+        Wait(3);
+        Assert.False(Failed());
+
+        // Played again in a new scene, the first tap wins again.
+        UnityHost.Clear();
+        kripto = Add<Kriptosuperman>(Quiz());
+        Play();
+        kripto.confereOrdem(1);
+        Wait(3.1f);
         Assert.True(Advanced);
     }
 
