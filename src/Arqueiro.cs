@@ -8,7 +8,7 @@ public class Arqueiro : MonoBehaviour
     private static int contador = 0;
     private Animator meuAnimator;
     public GameObject animacao;
-    bool perdeu;
+    bool ganhou;
     public Arqueiro()
     { }
 
@@ -17,7 +17,7 @@ public class Arqueiro : MonoBehaviour
         contador = 0;
         meuAnimator = animacao.GetComponent<Animator>();
 
-        if (perdeu == false)
+        if (ganhou == false)
         {
             Invoke("perdeufeio", 7.0f);
         }
@@ -30,15 +30,15 @@ public class Arqueiro : MonoBehaviour
     {
         contador = contador + 1;
         Debug.Log(contador);
-        Debug.Log(perdeu);
+        Debug.Log(ganhou);
 
         if (contador == 25)
         {
             meuAnimator.SetTrigger("goFlash");
             // The eight-second delay lets the goFlash animation finish before moving on.
             Invoke("vitoria", 8.0f);
-            perdeu = true;
-            Debug.Log(perdeu);
+            ganhou = true;
+            Debug.Log(ganhou);
         }
 
 

@@ -7,7 +7,7 @@ public class gokucell : MonoBehaviour
     private static int contador = 0;
     private Animator meuAnimator;
     public GameObject animacao;
-    bool perdeu;
+    bool ganhou;
     public gokucell()
     {}
 
@@ -16,8 +16,8 @@ public class gokucell : MonoBehaviour
         contador = 0;
         meuAnimator = animacao.GetComponent<Animator>();
 
-        // perdeu is false at Start, so the 7-second timeout is always scheduled.
-        if (perdeu == false)
+        // ganhou is false at Start, so the 7-second timeout is always scheduled.
+        if (ganhou == false)
         {
             Invoke("perdeufeio", 7.0f);
         }
@@ -30,15 +30,15 @@ public class gokucell : MonoBehaviour
 
         contador = contador + 1;
         Debug.Log(contador);
-        Debug.Log(perdeu);
+        Debug.Log(ganhou);
         // Only exactly 25 triggers the win; taps after that raise the count past 25 without
         // repeating it.
         if (contador == 25)
         {
             meuAnimator.SetTrigger("ganhou");
             Invoke("vitoria", 1.5f);
-            perdeu = true;
-            Debug.Log(perdeu);
+            ganhou = true;
+            Debug.Log(ganhou);
 
         }
 

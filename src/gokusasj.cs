@@ -7,7 +7,7 @@ public class gokusasj : MonoBehaviour
     private static int contador = 0;
     private Animator meuAnimator;
     public GameObject animacao;
-    bool perdeu;
+    bool ganhou;
     public gokusasj()
     { }
 
@@ -16,7 +16,7 @@ public class gokusasj : MonoBehaviour
         contador = 0;
         meuAnimator = animacao.GetComponent<Animator>();
 
-        if (perdeu == false)
+        if (ganhou == false)
         {
             Invoke("perdeufeio", 7.0f);
         }
@@ -29,14 +29,14 @@ public class gokusasj : MonoBehaviour
 
         contador = contador + 1;
         Debug.Log(contador);
-        Debug.Log(perdeu);
+        Debug.Log(ganhou);
         // Exactly 25 taps plays the transformation, then advances three seconds later.
         if (contador == 25)
         {
             meuAnimator.SetTrigger("ssj");
             Invoke("vitoria", 3.0f);
-            perdeu = true;
-            Debug.Log(perdeu);
+            ganhou = true;
+            Debug.Log(ganhou);
 
         }
 
