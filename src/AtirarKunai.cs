@@ -10,13 +10,13 @@ public class AtirarKunai : MonoBehaviour
     public GameObject[] alvo;
     public float sliderSpeed;
     private float x;
-    bool seila = true;
+    bool dentroDoLimite = true;
     bool subindo = true;
 
     public AtirarKunai()
     { }
 	/// <summary>
-	/// Survival for ten seconds counts as success unless a miss already cleared seila.
+	/// Survival for ten seconds counts as success unless a limit was hit, which clears dentroDoLimite.
 	/// </summary>
 	void Start () {
 		// Move from -100 to 100
@@ -42,7 +42,7 @@ public class AtirarKunai : MonoBehaviour
             // the angle freezes at the limit and the fail is scheduled once.
             if (x >= 100)
             {
-                seila = false;
+                dentroDoLimite = false;
                 sliderSpeed = 0;
                 Invoke("derrota", 0.5f);
                 enabled = false;
@@ -55,7 +55,7 @@ public class AtirarKunai : MonoBehaviour
             x = x - Time.deltaTime * sliderSpeed;
             if (x <= -100)
             {
-                seila = false;
+                dentroDoLimite = false;
                 sliderSpeed = 0;
                 Invoke("derrota", 0.5f);
                 enabled = false;
@@ -79,7 +79,7 @@ public class AtirarKunai : MonoBehaviour
     void vitoria()
     {
         // Blocks the timed win after a limit has been hit.
-        if (seila == true)
+        if (dentroDoLimite == true)
         {
             if (PlayerPrefs.GetInt(gameObject.name, 0) < 1)
             {
