@@ -39,7 +39,7 @@ public class InterativaJutso : MonoBehaviour
                     PlayerPrefs.SetInt(gameObject.name, 1);
                 }
                 
-                StartCoroutine(MyMethod());
+                StartCoroutine(EsperaESucesso());
             }
         }
         else //Se aperta errado
@@ -77,7 +77,7 @@ public class InterativaJutso : MonoBehaviour
         /// <summary>
         /// One second delay before success, so the last correct press can be seen first.
         /// </summary>
-        IEnumerator MyMethod()
+        IEnumerator EsperaESucesso()
         {
             Debug.Log("Before Waiting 1 seconds");
             yield return new WaitForSeconds(1);
